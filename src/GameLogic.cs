@@ -38,7 +38,7 @@ public class GameLogic : MonoBehaviour
 			if(timer<0)
 			{
 				Convert();
-				Target.BroadcastMessage("Activate");
+				Target.BroadcastMessage("Attack");
 						
 			}
 		}
