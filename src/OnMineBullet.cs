@@ -42,6 +42,20 @@ public class OnMineBullet : MonoBehaviour
         // speed 3 gives 0.5 after one second.
         float fracJourney = distCovered / journeyLength;    //длина пути
         transform.position = Vector3.Lerp(startMarker, Target, fracJourney);    //от startMarker к цели с заданной скоростью
+        Arc(skin, fracJourney);
+        // Landing is detected when the skin drops below the ground. The scene object named "Mine"
+        // is cloned and given the same name.
+        if (skin.transform.position.y < 0)
+        {
+            Destroy(this.gameObject);   //изчезает и генерирует мину на севоём месте
+            GameObject mobile = (GameObject)Instantiate(mine, transform.position, transform.rotation);
+            mobile.name = "Mine";
+        }
+    }
+
+    // The skin's arc in the air, the splash shell's too.
+    public static void Arc(GameObject skin, float fracJourney)
+    {
         // The skin rises while fraction < 0.5 and falls after it. The vertical rate 2 - 4f goes
         // from 2 down to 0 at the apex, giving an arc.
         if (fracJourney < 0.5f)
@@ -58,14 +72,6 @@ public class OnMineBullet : MonoBehaviour
 
         // A full flight tilts the skin 122 degrees around x.
         skin.transform.localEulerAngles = skin.transform.localEulerAngles = new Vector3(fracJourney * 122, 0, 0);   //даёт ему крутиться в воздухе (в полёте, в его движении)
-        // Landing is detected when the skin drops below the ground. The scene object named "Mine"
-        // is cloned and given the same name.
-        if (skin.transform.position.y < 0)
-        {
-            Destroy(this.gameObject);   //изчезает и генерирует мину на севоём месте
-            GameObject mobile = (GameObject)Instantiate(mine, transform.position, transform.rotation);
-            mobile.name = "Mine";
-        }
     }
 
     void Main()

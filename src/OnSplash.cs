@@ -17,6 +17,40 @@ public class OnSplash : MonoBehaviour
 
     public OnSplash() => speed = 3;
 
+    void Start()
+    {
+        // Flies where the hero stood when it was fired, marked there by a copy of "Dunger".
+        startMarker = transform.position;
+        Target = Hero.transform.position;
+        startTime = Time.time;
+        journeyLength = Vector3.Distance(startMarker, Target);
+        dg = (GameObject)Instantiate(Dunger, Target, Dunger.transform.rotation);
+
+        foreach (Transform child in transform)
+        {
+            if (child.name == "skin")
+            {
+                skin = child.gameObject;
+            }
+        }
+    }
+
+    void Update()
+    {
+        float fracJourney = (Time.time - startTime) * speed / journeyLength;
+        transform.position = Vector3.Lerp(startMarker, Target, fracJourney);
+        OnMineBullet.Arc(skin, fracJourney);
+        // Where the skin comes down below the ground the shell bursts; the burst goes 5 seconds
+        // later, as a mine's does.
+        if (skin.transform.position.y < 0)
+        {
+            GameObject boom = (GameObject)Instantiate(expl, transform.position, transform.rotation);
+            Destroy(boom.gameObject, 5);
+            Destroy(dg);
+            Destroy(this.gameObject);
+        }
+    }
+
     void Main()
     {
         Hero = GameObject.Find("Hero");

@@ -206,6 +206,23 @@ public class GameTests
     }
 
     [Fact]
+    public void TheSplashShellBurstsWhereTheHeroStood()
+    {
+        Begin();
+        WaitFor("splash(Clone)");
+        Do("wait 0.04");
+        var stood = Pos("Hero");
+        Assert.Equal(stood.x, Pos("Dunger(Clone)").x, 0.01);
+        Assert.Equal(stood.z, Pos("Dunger(Clone)").z, 0.01);
+        Do("axis -1 0", "wait 0.6", "axis 0 0");
+        var boom = WaitFor("explosion(Clone)").transform.position;
+        Assert.Equal(stood.x, boom.x, 0.3);
+        Assert.Equal(stood.z, boom.z, 0.3);
+        Assert.Null(Find("Dunger(Clone)"));
+        Assert.Null(Find("splash(Clone)"));
+    }
+
+    [Fact]
     public void BonusesComeEvery10SecondsSpinShrinkAndGo()
     {
         Level.Build(false);
