@@ -43,6 +43,18 @@ public class GameTests
         Do("wait 1.1", "key");
     }
 
+    // The generator given only this bonus; the hero walks onto the first that comes.
+    static GameObject Take(string name)
+    {
+        Level.Build(false);
+        var generator = (_BonusGeneration)Find("BonusGeneration").GetComponent(typeof(_BonusGeneration));
+        generator.bonuses = Enumerable.Repeat(generator.bonuses.First(b => b.name == name), 4).ToArray();
+        WalkTo(WaitFor(name + "(Clone)").transform.position);
+        Do("wait 0.04");
+        Assert.Null(Find(name + "(Clone)"));
+        return Find("Hero");
+    }
+
     static float Turned(float from, float to) => Math.Abs((to - from + 540) % 360 - 180);
 
     static void AssertHeading(Transform t, Vector3 spot)
@@ -259,5 +271,94 @@ public class GameTests
         }
         Assert.InRange(high, 0.5f, 0.53f);
         Assert.InRange(low, -0.53f, -0.5f);
+    }
+
+    [Fact]
+    public void TheRunningBonusGivesHalfAgainTheSpeedFor5Seconds()
+    {
+        var hero = Take("BonusRunning");
+        Assert.Equal(1.5f, Hero.addspeed);
+        Do("wait 5");
+        Assert.Equal(1, Hero.addspeed);
+        Assert.Null(hero.GetComponent(typeof(AddRunning)));
+    }
+
+    [Fact]
+    public void TheTimeBonusSlowsTimeToAHalfAndBack()
+    {
+        var hero = Take("BonusTime");
+        Do("wait 2");
+        Assert.InRange(Time.timeScale, 0.45f, 0.55f);
+        Do("wait 10");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(hero.GetComponent(typeof(AddTime)));
+    }
+
+    [Fact]
+    public void GodModeKeepsHitsOffUntilItEnds()
+    {
+        var hero = Take("BonusGod");
+        var taken = Time.time;
+        var mine = Pos("Mine");
+        var aside = mine - new Vector3(2.5f, 0, 0);
+        WalkTo(aside);
+        while (Time.time < taken + 3.5f) Engine.Frame(0.02f);
+        WalkTo(mine);
+        Assert.NotNull(Find("explosion(Clone)"));
+        Assert.Null(hero.GetComponent(typeof(Die)));
+        Do("wait 1.2");
+        Assert.Null(hero.GetComponent(typeof(AddGod)));
+        WalkTo(aside);
+        WalkTo(mine);
+        Assert.NotNull(hero.GetComponent(typeof(Die)));
+    }
+
+    [Fact]
+    public void TheShieldFollowsTheHeroTumblingAndSendsShotsBelowTheMap()
+    {
+        var hero = Take("BonusShield");
+        var shield = Find("shield(Clone)").transform;
+        var tumble = shield.eulerAngles;
+        WalkTo(new Vector3(5, 0, -1));
+        Assert.Equal(Pos("Hero"), shield.position);
+        Assert.NotEqual(tumble, shield.eulerAngles);
+        Do("key");
+        var shot = WaitFor("bullet(Clone)").transform;
+        for (int i = 0; i < 100 && shot.position.y > 0; i++) Engine.Frame(0.02f);
+        Assert.Equal(-15, shot.position.y);
+        Assert.Null(hero.GetComponent(typeof(Die)));
+        Do("wait 5");
+        Assert.False(shield);
+    }
+
+    [Fact]
+    public void TheMineBurstsUnderTheHeroAndEndsTheRun()
+    {
+        Level.Build(false);
+        var mine = Pos("Mine");
+        WalkTo(mine);
+        Do("wait 0.04");
+        Assert.Null(Find("Mine"));
+        Assert.Equal(mine, Pos("explosion(Clone)"));
+        Assert.NotNull(Find("Hero").GetComponent(typeof(Die)));
+    }
+
+    [Fact]
+    public void AHitEndsTheRunAndShowsMenuFinish()
+    {
+        Begin();
+        var hero = Find("Hero");
+        for (int i = 0; i < 300 && !hero.GetComponent(typeof(Die)); i++) Engine.Frame(0.02f);
+        var cam = Find("Main Camera").transform;
+        var start = cam.localPosition;
+        Do("wait 1.9");
+        Assert.Equal(10, Pos("MenuFinish").y);
+        Do("wait 0.2");
+        Assert.Equal(0, Pos("MenuFinish").y);
+        Do("wait 5");
+        var end = cam.localPosition;
+        Assert.InRange((end - start).magnitude, 10.4f, 10.55f);
+        Do("wait 1");
+        Assert.Equal(end, cam.localPosition);
     }
 }

@@ -77,6 +77,7 @@ public static class Level
         }).ToArray();
         var shield = Box(Prefab("shield"), false, 1.6f, 1.6f, 1.6f);
         shield.AddComponent<OnShield>();
+        hero.AddComponent<OnHero>().shield = shield;
     }
 
     // The language screen; the buttons lie at screen points (-2, 0) and (2, 0).
