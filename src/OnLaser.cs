@@ -85,8 +85,8 @@ public class OnLaser : MonoBehaviour
                 {
                     transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y - Time.deltaTime * 10, transform.eulerAngles.z);
                 }
-                // Keeps the turret hit by RayCheck facing the beam end while the beam sweeps.
-                turret.transform.LookAt(point.transform);
+                // Keeps the turret hit by RayCheck, if any, facing the beam end while the beam sweeps.
+                if (turret) turret.transform.LookAt(point.transform);
             }
 
             if (timer < -3)

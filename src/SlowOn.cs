@@ -7,10 +7,14 @@ public class SlowOn : MonoBehaviour
     private float timer;
 
     /// <summary>
-    /// The base speed is captured on Start, so it includes any change made before this component
-    /// was added.
+    /// The base speed is captured on Start; a slowdown already running hands on its own base, so a
+    /// second shot does not take the slowed speed for the hero's.
     /// </summary>
-    void Start() => speed1 = ((Control)GetComponent(typeof(Control))).speed;
+    void Start()
+    {
+        SlowOn first = (SlowOn)GetComponent(typeof(SlowOn));
+        speed1 = first != this ? first.speed1 : ((Control)GetComponent(typeof(Control))).speed;
+    }
 
     void Update()
     {

@@ -167,6 +167,17 @@ public class GameTests
         Assert.Equal(3.75f, Hero.speed);
         Do("wait 0.2");
         Assert.Equal(5, Hero.speed);
+
+        // A second shot a second later slows from the hero's own speed, and the speed comes back.
+        Begin();
+        ((GameLogic)Find("GameLogic").GetComponent(typeof(GameLogic))).TowerDelay = new[] { 1.01f, 1.03f };
+        WaitFor("slow(Clone)");
+        Do("wait 1.1");
+        Assert.Equal(3.75f, Hero.speed);
+        Do("wait 3");
+        Assert.Equal(3.75f, Hero.speed);
+        Do("wait 0.5");
+        Assert.Equal(5, Hero.speed);
     }
 
     [Fact]
@@ -202,6 +213,11 @@ public class GameTests
         Do("wait 1.1");
         Assert.False(laser);
         Assert.Null(Find("lighting"));
+
+        // With no tower behind it, the beam still goes after its 3 seconds.
+        var lone = GameObject.Instantiate(((StandartBullet)Find("LaserTower").GetComponent(typeof(StandartBullet))).bullet, new Vector3(20, 0.9f, -5), Quaternion.identity);
+        Do("wait 6.2");
+        Assert.False(lone);
     }
 
     [Fact]
