@@ -37,7 +37,7 @@ public class Control : MonoBehaviour
         // direction relative to the hero.
         MovePointer.transform.position = transform.position;
         // Keeps the hero flat on y = 0.
-        transform.position = transform.position = new Vector3(transform.position.x, 0, transform.position.z);
+        transform.position = new Vector3(transform.position.x, 0, transform.position.z);
 
         
             // On android, moved comes only from the joystick start and end callbacks.

@@ -20,7 +20,7 @@ public class Die : MonoBehaviour
         if (timer < 7)
             Camera.main.transform.Translate(Vector3.forward * Time.deltaTime * 1.5f);
         if (timer > 2)
-            defeat.transform.localPosition = defeat.transform.localPosition = new Vector3(defeat.transform.localPosition.x, 0, defeat.transform.localPosition.z);
+            defeat.transform.localPosition = new Vector3(defeat.transform.localPosition.x, 0, defeat.transform.localPosition.z);
     }
 
     void Main()

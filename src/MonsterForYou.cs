@@ -39,7 +39,7 @@ public class MonsterForYou : MonoBehaviour
 
         transform.Translate(Vector3.forward * Time.deltaTime * speed);
         // Holds the monster at ground level (y = 0) after the move.
-        transform.position = transform.position = new Vector3(transform.position.x, 0, transform.position.z);    //по одной оси
+        transform.position = new Vector3(transform.position.x, 0, transform.position.z);    //по одной оси
     }
 
     void Main()

@@ -47,7 +47,7 @@ public class OnLaser : MonoBehaviour
 
         // The marker flies toward the laserpoint during the 3 second warning phase.
         marker.transform.LookAt(point.transform);
-        marker.transform.localPosition = marker.transform.localPosition
+        marker.transform.localPosition
         = new Vector3(marker.transform.localPosition.x + 0.01f,
         marker.transform.localPosition.y,
         marker.transform.localPosition.z);
@@ -61,13 +61,13 @@ public class OnLaser : MonoBehaviour
         if (timer < 0)                                      //after spown laser
         {
             if (marker) Destroy(marker.gameObject);
-            laser.transform.localPosition = laser.transform.localPosition = new Vector3(laser.transform.localPosition.x, 0, laser.transform.localPosition.z); //положение близко к земле 
-            laser.transform.localEulerAngles = laser.transform.localEulerAngles                          //крутится полек по оси (z) 
+            laser.transform.localPosition = new Vector3(laser.transform.localPosition.x, 0, laser.transform.localPosition.z); //положение близко к земле 
+            laser.transform.localEulerAngles                          //крутится полек по оси (z) 
             = new Vector3(laser.transform.localEulerAngles.x,
             laser.transform.localEulerAngles.y,
             laser.transform.localEulerAngles.z + Time.deltaTime * 1000);
             // The beam grows 0.3 units in z per second while active.
-            laser.transform.localScale = laser.transform.localScale = new Vector3(laser.transform.localScale.x, laser.transform.localScale.y, laser.transform.localScale.z + Time.deltaTime * 0.3f); //лазерок выходит (так, как нам нред)
+            laser.transform.localScale = new Vector3(laser.transform.localScale.x, laser.transform.localScale.y, laser.transform.localScale.z + Time.deltaTime * 0.3f); //лазерок выходит (так, как нам нред)
 
             if (rotate)           //canRotate
             {
@@ -75,7 +75,7 @@ public class OnLaser : MonoBehaviour
                 {
                     // Sweeps at 10 degrees per second, clockwise or counterclockwise depending on
                     // side.
-                    transform.eulerAngles = transform.eulerAngles
+                    transform.eulerAngles
                     = new Vector3(transform.eulerAngles.x,
                     transform.eulerAngles.y + Time.deltaTime * 10,
                      transform.eulerAngles.z);
@@ -83,7 +83,7 @@ public class OnLaser : MonoBehaviour
 
                 if (side == 1)
                 {
-                    transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y - Time.deltaTime * 10, transform.eulerAngles.z);
+                    transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y - Time.deltaTime * 10, transform.eulerAngles.z);
                 }
                 // Keeps the turret hit by RayCheck, if any, facing the beam end while the beam sweeps.
                 if (turret) turret.transform.LookAt(point.transform);

@@ -60,18 +60,18 @@ public class OnMineBullet : MonoBehaviour
         // from 2 down to 0 at the apex, giving an arc.
         if (fracJourney < 0.5f)
         {
-            skin.transform.localPosition = skin.transform.localPosition  //position in air 
+            skin.transform.localPosition  //position in air 
             = new Vector3(skin.transform.localPosition.x,
             (skin.transform.localPosition.y) + (2 - fracJourney * 4) * Time.deltaTime * 6.5f,
             skin.transform.localPosition.z);
         }
         else
         {
-            skin.transform.localPosition = skin.transform.localPosition = new Vector3(skin.transform.localPosition.x, (skin.transform.localPosition.y) - (fracJourney * 4 - 2) * Time.deltaTime * 6.5f, skin.transform.localPosition.z);
+            skin.transform.localPosition = new Vector3(skin.transform.localPosition.x, (skin.transform.localPosition.y) - (fracJourney * 4 - 2) * Time.deltaTime * 6.5f, skin.transform.localPosition.z);
         }
 
         // A full flight tilts the skin 122 degrees around x.
-        skin.transform.localEulerAngles = skin.transform.localEulerAngles = new Vector3(fracJourney * 122, 0, 0);   //даёт ему крутиться в воздухе (в полёте, в его движении)
+        skin.transform.localEulerAngles = new Vector3(fracJourney * 122, 0, 0);   //даёт ему крутиться в воздухе (в полёте, в его движении)
     }
 
     void Main()

@@ -14,18 +14,18 @@ public class OnShield : MonoBehaviour
     {
             // Three separate spins of 150, 30 and 50 degrees per second, around y, x and z, make
             // it tumble.
-            transform.eulerAngles = transform.eulerAngles
+            transform.eulerAngles
 
         = new Vector3(transform.eulerAngles.x,
         transform.eulerAngles.y + Time.deltaTime * 150,
         transform.eulerAngles.z);
 
-        transform.eulerAngles = transform.eulerAngles
+        transform.eulerAngles
         = new Vector3(transform.eulerAngles.x + Time.deltaTime * 30,
         transform.eulerAngles.y,
         transform.eulerAngles.z);
 
-        transform.eulerAngles = transform.eulerAngles
+        transform.eulerAngles
         = new Vector3(transform.eulerAngles.x,
         transform.eulerAngles.y,
         transform.eulerAngles.z + Time.deltaTime * 50);

@@ -27,14 +27,14 @@ public class OnStandartBullet : MonoBehaviour
             {
                     // Any non-ground hit sinks the bullet slightly and removes it one second
                     // later.
-                    transform.position = transform.position = new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z);
+                    transform.position = new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z);
                     Destroy(this.gameObject, 1);
 
                 // A shield hit sends the bullet far below the map so it can no longer be seen or
                 // hit.
                 if (hit.collider.name == "shield" || hit.collider.name == "shield(Clone)")
                 {
-                    transform.position = transform.position = new Vector3(transform.position.x, -15, transform.position.z);
+                    transform.position = new Vector3(transform.position.x, -15, transform.position.z);
                     Destroy(this.gameObject, 1);
                 }
             }
