@@ -3,13 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class OnMine : MonoBehaviour
 {
-    private float timer;
+    private float timer = 0.1f;
     public GameObject expl;
-
-    /// <summary>
-    /// The timer starts at 0.1 seconds and is set in the constructor, before Start.
-    /// </summary>
-    public OnMine() => timer = 0.1f;
 
     public void Boom()
     {

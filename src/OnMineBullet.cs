@@ -4,18 +4,16 @@ using UnityEngine;
 public class OnMineBullet : MonoBehaviour
 {
     private Vector3 startMarker;
-    private int speed;
+    /// <summary>
+    /// Speed is in units per second along the ground path.
+    /// </summary>
+    private int speed = 3; //скорость
     private float startTime;
     private float journeyLength;
     private Vector3 Target;
     private GameObject Hero;
     private GameObject mine;
     private GameObject skin;
-
-    /// <summary>
-    /// Speed is in units per second along the ground path.
-    /// </summary>
-    public OnMineBullet() => speed = 3; //скорость
 
     void Start()
     {

@@ -5,7 +5,7 @@ public class OnSplash : MonoBehaviour
 {
 
     private Vector3 startMarker;
-    private int speed;
+    private int speed = 3;
     private float startTime;
     private float journeyLength;
     private Vector3 Target;
@@ -14,8 +14,6 @@ public class OnSplash : MonoBehaviour
     private GameObject dg;
     private GameObject skin;
     public GameObject expl;
-
-    public OnSplash() => speed = 3;
 
     void Start()
     {
