@@ -60,12 +60,12 @@ public class OnMineBullet : MonoBehaviour
         {
             skin.transform.localPosition  //position in air 
             = new Vector3(skin.transform.localPosition.x,
-            (skin.transform.localPosition.y) + (2 - fracJourney * 4) * Time.deltaTime * 6.5f,
+            skin.transform.localPosition.y + (2 - fracJourney * 4) * Time.deltaTime * 6.5f,
             skin.transform.localPosition.z);
         }
         else
         {
-            skin.transform.localPosition = new Vector3(skin.transform.localPosition.x, (skin.transform.localPosition.y) - (fracJourney * 4 - 2) * Time.deltaTime * 6.5f, skin.transform.localPosition.z);
+            skin.transform.localPosition = new Vector3(skin.transform.localPosition.x, skin.transform.localPosition.y - (fracJourney * 4 - 2) * Time.deltaTime * 6.5f, skin.transform.localPosition.z);
         }
 
         // A full flight tilts the skin 122 degrees around x.
