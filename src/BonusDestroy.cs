@@ -8,8 +8,8 @@ public class BonusDestroy : MonoBehaviour
     void Start() => timer = 5;
     void Update()
     {
-        var a = Time.deltaTime;
-        timer -= a;
+        var delta = Time.deltaTime;
+        timer -= delta;
         if (timer < 0)
         {
             // This runs only once, because timer is then set to -15. After that, the object is
@@ -20,7 +20,7 @@ public class BonusDestroy : MonoBehaviour
                 timer = -15;
             }
             // The object shrinks by deltaTime per axis each frame during that final second.
-            transform.localScale -= new Vector3(a, a, a); //DOWN RESIZE
+            transform.localScale -= new Vector3(delta, delta, delta); //DOWN RESIZE
         }
     }
 

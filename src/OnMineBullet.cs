@@ -46,8 +46,8 @@ public class OnMineBullet : MonoBehaviour
         if (skin.transform.position.y < 0)
         {
             Destroy(this.gameObject);   //изчезает и генерирует мину на севоём месте
-            GameObject mobile = (GameObject)Instantiate(mine, transform.position, transform.rotation);
-            mobile.name = "Mine";
+            GameObject newMine = (GameObject)Instantiate(mine, transform.position, transform.rotation);
+            newMine.name = "Mine";
         }
     }
 

@@ -11,7 +11,7 @@ public class OnSplash : MonoBehaviour
     private Vector3 Target;
     private GameObject Hero;
     private GameObject Dunger;
-    private GameObject dg;
+    private GameObject dangerMark;
     private GameObject skin;
     public GameObject expl;
 
@@ -22,7 +22,7 @@ public class OnSplash : MonoBehaviour
         Target = Hero.transform.position;
         startTime = Time.time;
         journeyLength = Vector3.Distance(startMarker, Target);
-        dg = (GameObject)Instantiate(Dunger, Target, Dunger.transform.rotation);
+        dangerMark = (GameObject)Instantiate(Dunger, Target, Dunger.transform.rotation);
 
         foreach (Transform child in transform)
         {
@@ -44,7 +44,7 @@ public class OnSplash : MonoBehaviour
         {
             GameObject boom = (GameObject)Instantiate(expl, transform.position, transform.rotation);
             Destroy(boom.gameObject, 5);
-            Destroy(dg);
+            Destroy(dangerMark);
             Destroy(this.gameObject);
         }
     }

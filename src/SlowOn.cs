@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class SlowOn : MonoBehaviour
 {
-    private float speed1;
+    private float baseSpeed;
     private float timer;
 
     /// <summary>
@@ -13,7 +13,7 @@ public class SlowOn : MonoBehaviour
     void Start()
     {
         SlowOn first = (SlowOn)GetComponent(typeof(SlowOn));
-        speed1 = first != this ? first.speed1 : ((Control)GetComponent(typeof(Control))).speed;
+        baseSpeed = first != this ? first.baseSpeed : ((Control)GetComponent(typeof(Control))).speed;
     }
 
     void Update()
@@ -22,10 +22,10 @@ public class SlowOn : MonoBehaviour
         // The timer starts at 0, so the 25% slowdown applies from the first frame and lasts until
         // timer reaches -3.5, that is 3.5 seconds.
         if (timer < 0)
-            ((Control)GetComponent(typeof(Control))).speed = speed1 * 0.75f;
+            ((Control)GetComponent(typeof(Control))).speed = baseSpeed * 0.75f;
         if (timer < -3.5f)
         {
-            ((Control)GetComponent(typeof(Control))).speed = speed1;
+            ((Control)GetComponent(typeof(Control))).speed = baseSpeed;
             Destroy(this);
         }
     }
