@@ -15,7 +15,6 @@ public class OnShield : MonoBehaviour
             // Three separate spins of 150, 30 and 50 degrees per second, around y, x and z, make
             // it tumble.
             transform.eulerAngles
-
         = new Vector3(transform.eulerAngles.x,
         transform.eulerAngles.y + Time.deltaTime * 150,
         transform.eulerAngles.z);
